@@ -126,7 +126,7 @@ namespace Facebook.Rest.Photos
         public void GetAlbumsAsync(long uid, FacebookCallback<IList<album>> callback, object state)
         {
             Request(root => Find(root, "user", "uid", uid).Elements("album")
-                .Select(found => new album { aid = (string)found.Attribute("aid") }).ToList(),
+                .Select(element => new album { aid = (string)element.Attribute("aid") }).ToList(),
                 callback, state);
         }
 
@@ -138,11 +138,11 @@ namespace Facebook.Rest.Photos
                              FacebookCallback<IList<photo>> callback, object state)
         {
             Request(root => Find(root, "album", "aid", aid).Elements("photo")
-                .Where(found => pids.Count == 0 || pids.Contains((string)found.Attribute("pid")))
-                .Select(found => new photo
+                .Where(element => pids.Count == 0 || pids.Contains((string)element.Attribute("pid")))
+                .Select(element => new photo
                 {
-                    pid = (string)found.Attribute("pid"),
-                    src = (string)found.Attribute("src")
+                    pid = (string)element.Attribute("pid"),
+                    src = (string)element.Attribute("src")
                 }).ToList(), callback, state);
         }
     }
